@@ -31,8 +31,8 @@ public class addLightBTN : MonoBehaviour
     {
         if (clickable == true) //the button can be click when True
         {
-            Instantiate(lightBulb, spawnPos, spawnRot);//Spawn a new Light Bulb to a position
-            lightBulb.GetComponent<lightBulb>().clickable = true;
+            GameObject newBulb = Instantiate(lightBulb, spawnPos, spawnRot);//Spawn a new Light Bulb to a position
+            newBulb.GetComponent<lightBulb>().clickable = true;
             clickable = false; //then set this button click-able to false
             GetComponent<SpriteRenderer>().sprite = buttonDisabled; //change on button Disable
         }
