@@ -30,6 +30,13 @@ public class gameTests
         play("wait 1.2");
     }
 
+    static void assertLightBackOn() //the clock runs again and the reaction is scored
+    {
+        Assert.Equal("lightON", sprite("lightBulb"));
+        Assert.True(logic.countDay);
+        Assert.Equal("000000100", logic.playerScoreText.text); //a reaction of a few frames
+    }
+
     [Fact]
     public void mainMenuPlaysMusicPlayOpensTheGameExitQuits()
     {
@@ -98,10 +105,8 @@ public class gameTests
 
         play("click addLightBTN", "click lightBulb");
         Assert.True(bulb.isBeingHeld);
-        play("touch lightBulb lightSocket", "click lightSwitch", "wait 0.5");
-        Assert.Equal("lightON", sprite("lightBulb"));
-        Assert.True(logic.countDay);
-        Assert.Equal("000000100", logic.playerScoreText.text); //a reaction of a few frames
+        play("touch lightBulb lightSocket", "click lightSwitch");
+        assertLightBackOn();
     }
 
     [Fact]
@@ -112,9 +117,7 @@ public class gameTests
         Assert.True(logic.sparksVFXFell.activeInHierarchy);
 
         play("click lightBulb", "touch lightBulb lightSocket");
-        Assert.Equal("lightON", sprite("lightBulb"));
-        Assert.True(logic.countDay);
-        Assert.Equal("000000100", logic.playerScoreText.text); //a reaction of a few frames
+        assertLightBackOn();
     }
 
     [Fact]
