@@ -114,9 +114,9 @@ public static class player
             .Where(o => o.GetComponent<AudioSource>() is AudioSource a && a.isPlaying).Select(o => o.name)));
     }
 
-    //----------------------------
+    //-------------------------------------
     //THE SCENES, AS THE EDITOR HOLDS THEM |
-    //----------------------------
+    //-------------------------------------
     static GameObject add(string name, string tag = "Untagged", bool active = true)
     {
         GameObject o = new GameObject(name) { tag = tag };
